@@ -65,6 +65,24 @@ namespace PellaRa.LineGene.Configuration.Tests
         }
 
         [Fact]
+        public void EmbeddedTemplateLoads()
+        {
+            var path = Path.Combine(dir, "SystemSetting.xlsx");
+            using (var resource = typeof(MainForm).Assembly.GetManifestResourceStream(typeof(MainForm), "SystemSetting.xlsx"))
+            using (var file = File.Create(path))
+            {
+                resource.CopyTo(file);
+            }
+
+            var setting = XlsxToConfHelper.LoadSetting(path);
+
+            Assert.Equal("zh", setting.LangName);
+            Assert.Equal(4, setting.Channel.ValidChannelCount);
+            Assert.Single(setting.Channel.Channels);
+            Assert.Single(setting.ColumnSetting.Columns);
+        }
+
+        [Fact]
         public void ReadsColumnAndRowLayouts()
         {
             // System is laid out by columns (C2), Channels and Columns by rows (R2).
