@@ -11,8 +11,9 @@ namespace PellaRa.LineGene.Configuration
     {
         public static void XlsxToConf(string xlsxPath, string confPath)
         {
-            // Loads only. Nothing is written to confPath.
             var setting = LoadSetting(xlsxPath);
+            Clean(setting);
+            ModelFileHelper.CreateModelFile<SystemSetting>(confPath).Save(setting);
         }
 
         #region 载入Excel，生成SystemSetting对象

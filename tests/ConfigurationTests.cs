@@ -83,6 +83,17 @@ namespace PellaRa.LineGene.Configuration.Tests
         }
 
         [Fact]
+        public void XlsxToConfWritesResolvedConf()
+        {
+            var confPath = Path.Combine(dir, "out.conf");
+
+            XlsxToConfHelper.XlsxToConf(TestBook.Write(dir), confPath);
+
+            var conf = JObject.Parse(File.ReadAllText(confPath));
+            Assert.Equal("Research", (string)conf["Properties"]["AppTitle"]);
+        }
+
+        [Fact]
         public void ReadsColumnAndRowLayouts()
         {
             // System is laid out by columns (C2), Channels and Columns by rows (R2).
