@@ -40,8 +40,8 @@ namespace PellaRa.LineGene.Configuration
             {
                 var xlsx = args[0];
                 var confDir = args[1];
-                // If the workbook or the folder is missing, nothing is written. It still returns
-                // false, so no window opens and nothing is reported.
+                // If the workbook or the folder is missing, nothing is written and the error is
+                // reported like any other failure.
                 if (File.Exists(xlsx) && Directory.Exists(confDir))
                 {
                     var setting = XlsxToConfHelper.LoadSetting(xlsx);
@@ -57,14 +57,20 @@ namespace PellaRa.LineGene.Configuration
                         MainForm.SaveAllConfigs(confDir, setting);
                     }
                 }
+                else
+                {
+                    throw new ApplicationException("找不到Excel文件或配置文件夹。");
+                }
 
                 return false;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                // Any failure during batch generation falls back to opening the window. Files
-                // already written stay on disk.
-                return true;
+                // Any failure during batch generation is written to standard error and ends the
+                // run with exit code 1, without a window. Files already written stay on disk.
+                Console.Error.WriteLine(ex.ToString());
+                Environment.ExitCode = 1;
+                return false;
             }
         }
     }

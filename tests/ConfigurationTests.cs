@@ -17,14 +17,15 @@ namespace PellaRa.LineGene.Configuration.Tests
             Directory.Delete(dir, true);
         }
 
-        static void RunExe(params string[] args)
+        static string RunExe(int exitCode, params string[] args)
         {
             var exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "LineGene.Configuration.exe");
-            var info = new ProcessStartInfo("mono", string.Join(" ", new[] { exe }.Concat(args).Select(x => "\"" + x + "\""))) { UseShellExecute = false };
+            var info = new ProcessStartInfo("mono", string.Join(" ", new[] { exe }.Concat(args).Select(x => "\"" + x + "\""))) { UseShellExecute = false, RedirectStandardError = true };
             using (var process = Process.Start(info))
             {
                 Assert.True(process.WaitForExit(60000));
-                Assert.Equal(0, process.ExitCode);
+                Assert.Equal(exitCode, process.ExitCode);
+                return process.StandardError.ReadToEnd();
             }
         }
 
@@ -42,8 +43,8 @@ namespace PellaRa.LineGene.Configuration.Tests
             var all = Directory.CreateDirectory(Path.Combine(dir, "all")).FullName;
             var medical = Directory.CreateDirectory(Path.Combine(dir, "medical")).FullName;
 
-            RunExe(book, all);
-            RunExe(book, medical, "Medical");
+            RunExe(0, book, all);
+            RunExe(0, book, medical, "Medical");
 
             Assert.Equal(24, Directory.GetFiles(all, "*.conf").Length);
             var conf = JObject.Parse(File.ReadAllText(Path.Combine(all, "en.Medical.4.conf")));
@@ -51,6 +52,15 @@ namespace PellaRa.LineGene.Configuration.Tests
             Assert.Equal("V2 4-Ch", (string)conf["Properties"]["AppVersion"]);
             Assert.Equal(12, Directory.GetFiles(medical, "*.Medical.*.conf").Length);
             Assert.Equal(12, Directory.GetFiles(medical).Length);
+        }
+
+        [Fact]
+        public void CommandLineReportsFailureWithoutWindow()
+        {
+            var badCode = TestBook.Write(dir, channels: With(TestBook.Channels, 0, "X2"));
+
+            Assert.Contains("(E01)", RunExe(1, badCode, dir));
+            RunExe(1, Path.Combine(dir, "missing.xlsx"), dir);
         }
 
         [Fact]
