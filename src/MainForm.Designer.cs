@@ -19,7 +19,7 @@ namespace PellaRa.LineGene.Configuration
         {
             this.btnSaveTemplate = new System.Windows.Forms.Button();
             this.btnXlsxToConf = new System.Windows.Forms.Button();
-            this.btn生成四个程序配置文件 = new System.Windows.Forms.Button();
+            this.btn生成所有配置文件 = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
             // btnSaveTemplate
@@ -42,22 +42,22 @@ namespace PellaRa.LineGene.Configuration
             this.btnXlsxToConf.UseVisualStyleBackColor = true;
             this.btnXlsxToConf.Click += new System.EventHandler(this.btnXlsxToConf_Click);
             // 
-            // btn生成四个程序配置文件
+            // btn生成所有配置文件
             // 
-            this.btn生成四个程序配置文件.Location = new System.Drawing.Point(31, 186);
-            this.btn生成四个程序配置文件.Name = "btn生成四个程序配置文件";
-            this.btn生成四个程序配置文件.Size = new System.Drawing.Size(258, 42);
-            this.btn生成四个程序配置文件.TabIndex = 2;
-            this.btn生成四个程序配置文件.Text = "生成24个程序配置文件 ( .xlsx ==> .conf )";
-            this.btn生成四个程序配置文件.UseVisualStyleBackColor = true;
-            this.btn生成四个程序配置文件.Click += new System.EventHandler(this.btn生成所有配置文件_Click);
+            this.btn生成所有配置文件.Location = new System.Drawing.Point(31, 186);
+            this.btn生成所有配置文件.Name = "btn生成所有配置文件";
+            this.btn生成所有配置文件.Size = new System.Drawing.Size(258, 42);
+            this.btn生成所有配置文件.TabIndex = 2;
+            this.btn生成所有配置文件.Text = "生成24个程序配置文件 ( .xlsx ==> .conf )";
+            this.btn生成所有配置文件.UseVisualStyleBackColor = true;
+            this.btn生成所有配置文件.Click += new System.EventHandler(this.btn生成所有配置文件_Click);
             // 
             // MainForm
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(321, 260);
-            this.Controls.Add(this.btn生成四个程序配置文件);
+            this.Controls.Add(this.btn生成所有配置文件);
             this.Controls.Add(this.btnXlsxToConf);
             this.Controls.Add(this.btnSaveTemplate);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
@@ -73,6 +73,6 @@ namespace PellaRa.LineGene.Configuration
 
         private System.Windows.Forms.Button btnSaveTemplate;
         private System.Windows.Forms.Button btnXlsxToConf;
-        private System.Windows.Forms.Button btn生成四个程序配置文件;
+        private System.Windows.Forms.Button btn生成所有配置文件;
     }
 }

@@ -14,7 +14,7 @@ namespace PellaRa.LineGene.Configuration
 
             // The batch button stays hidden, so batch output is reached only from the command
             // line, and SaveAllConfigs is public for that reason.
-            btn生成四个程序配置文件.Visible = false;
+            btn生成所有配置文件.Visible = false;
         }
 
         private void btnSaveTemplate_Click(object sender, EventArgs e)
