@@ -1,5 +1,4 @@
-using ExcelWrapper = PellaRa.LineGene.Commons.Excel.ExcelWrapper;
-using ExcelSheet = PellaRa.LineGene.Commons.Excel.ExcelSheet;
+using PellaRa.LineGene.Commons.Excel;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -53,14 +52,14 @@ namespace PellaRa.LineGene.Configuration
             // Cell A1 names the layout. "R3" means the headers are in row 3 and records run down
             // the rows. "C2" means the headers are in column B and records run across the columns.
             // The number is 1-based, and only one digit is allowed because the length must be 2.
-            var item = sheet.GetCellText(0, 0);
-            if (item.Length != 2 || !(item.StartsWith("C") || item.StartsWith("R")))
+            var layout = sheet.GetCellText(0, 0);
+            if (layout.Length != 2 || !(layout.StartsWith("C") || layout.StartsWith("R")))
                 throw new System.ApplicationException("Excel文件格式有误。(E01)");
 
-            var transpose = item.StartsWith("R");
-            int index = int.Parse(item.Substring(1));
+            var headersInRow = layout.StartsWith("R");
+            int index = int.Parse(layout.Substring(1));
 
-            if (transpose)
+            if (headersInRow)
             {
                 int headerRow = index - 1;
                 List<string> headers = new List<string>();
