@@ -108,7 +108,7 @@ namespace PellaRa.LineGene.Configuration
         public static void SaveAllConfigs(string confDir, SystemSetting setting, string[] versions = null)
         {
             versions = versions ?? new[] { "Scientific", "Medical" };
-            var langs = new[] { "zh", "en", "ja" };
+            var langs = new[] { I18nHelper.ZH, I18nHelper.EN, I18nHelper.JA };
             var channelCounts = new byte[] { 2, 4, 6, 8 };
             foreach (var v in versions)
             {

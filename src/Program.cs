@@ -49,8 +49,7 @@ namespace PellaRa.LineGene.Configuration
                     {
                         // A third argument limits output to that one edition name, which is used
                         // as given in file names and properties.
-                        var versions = new[] { args[2] };
-                        MainForm.SaveAllConfigs(confDir, setting, versions);
+                        MainForm.SaveAllConfigs(confDir, setting, new[] { args[2] });
                     }
                     else
                     {
